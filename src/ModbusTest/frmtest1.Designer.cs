@@ -76,6 +76,7 @@ namespace ModBusTest
             this.btnGetAzimuth.TabIndex = 4;
             this.btnGetAzimuth.Text = "Get Azimuth";
             this.btnGetAzimuth.UseVisualStyleBackColor = true;
+            this.btnGetAzimuth.Click += new System.EventHandler(this.btnGetAzimuth_Click);
             // 
             // frmTest1
             // 

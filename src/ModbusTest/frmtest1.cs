@@ -15,6 +15,8 @@ namespace ModBusTest
         public frmTest1()
         {
             InitializeComponent();
+            _serial = new SerialPort(port, 115200, Parity.None, 8, StopBits.One);
+            _modbusHelper = new ModBusHelper(_serial);
         }
 
         /// <summary>
@@ -51,6 +53,8 @@ namespace ModBusTest
         }
         private void btnGetAzimuth_Click(object sender, EventArgs e)
         {
+            if (!_serial.IsOpen)
+                _serial.Open();
             string az ="Azimuth:" + GetAzimuth().ToString() + Environment.NewLine;
             string el = "Elevation:" + GetElevation().ToString()+ Environment.NewLine; ;
             txtConsole.Text += az+Environment.NewLine+ el;
