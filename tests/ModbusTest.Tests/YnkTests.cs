@@ -48,6 +48,22 @@ namespace ModbusTest.Tests
         }
 
         [Fact]
+        public void GetStatus1AndGetStatus2ReadTheirBlocksAlone()
+        {
+            WithYnk(new[] { "35 1", "200 5", "201 1", "216 65535", "300 9", "324 34464", "325 1" }, (ynk, port) =>
+            {
+                Status targets = ynk.GetStatus1();
+                Status limits = ynk.GetStatus2();
+
+                Assert.Equal(65541, targets.AzEncoderTargetPosition);
+                Assert.Equal(-1, targets.Command);
+                Assert.Equal(9, limits.CalAzReferenceResolverCount);
+                Assert.Equal(100000, limits.ElDownHardwareLimit);
+                Assert.Equal(0, limits.Command);
+            });
+        }
+
+        [Fact]
         public void GetStatusBasicOnASilentLineKeepsTheDefaults()
         {
             WithYnk(null, (ynk, port) =>
