@@ -33,7 +33,7 @@ namespace NModbus
 
         public ushort[] ReadHoldingRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints)
         {
-            byte[] reply = Exchange(new byte[] { slaveAddress, 3, Hi(startAddress), Lo(startAddress), Hi(numberOfPoints), Lo(numberOfPoints) }, 1);
+            byte[] reply = Exchange(new byte[] { slaveAddress, 3, Hi(startAddress), Lo(startAddress), Hi(numberOfPoints), Lo(numberOfPoints) }, true);
             if (reply[2] != numberOfPoints * 2)
                 throw new IOException("Byte count " + reply[2] + " does not match " + numberOfPoints + " registers.");
             ushort[] registers = new ushort[numberOfPoints];
@@ -57,7 +57,7 @@ namespace NModbus
                 request[7 + i * 2] = Hi(data[i]);
                 request[8 + i * 2] = Lo(data[i]);
             }
-            byte[] reply = Exchange(request, 0);
+            byte[] reply = Exchange(request, false);
             for (int i = 2; i < 6; i++)
             {
                 if (reply[i] != request[i])
@@ -66,10 +66,10 @@ namespace NModbus
         }
 
         /// <summary>
-        /// Sends the request with its CRC and returns the whole reply. lengthAt is the index of
-        /// the reply's byte count (function 03), or 0 for a fixed 8-byte reply (function 16).
+        /// Sends the request with its CRC and returns the whole reply: one that carries its byte
+        /// count at index 2 (function 03), or else a fixed 8-byte reply (function 16).
         /// </summary>
-        private byte[] Exchange(byte[] request, int lengthAt)
+        private byte[] Exchange(byte[] request, bool counted)
         {
             byte[] frame = new byte[request.Length + 2];
             request.CopyTo(frame, 0);
@@ -83,7 +83,7 @@ namespace NModbus
             byte[] head = ReadBytes(new byte[3], 0, 3);
             if (head[0] != request[0] || (head[1] & 0x7F) != request[1])
                 throw new IOException("The reply is from another slave or function.");
-            int length = (head[1] & 0x80) != 0 ? 5 : lengthAt > 0 ? 5 + head[2] : 8;
+            int length = (head[1] & 0x80) != 0 ? 5 : counted ? 5 + head[2] : 8;
             byte[] reply = new byte[length];
             head.CopyTo(reply, 0);
             ReadBytes(reply, 3, length - 3);
