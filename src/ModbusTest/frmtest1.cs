@@ -58,6 +58,7 @@ namespace ModBusTest
             string az ="Azimuth:" + GetAzimuth().ToString() + Environment.NewLine;
             string el = "Elevation:" + GetElevation().ToString()+ Environment.NewLine; ;
             txtConsole.Text += az+Environment.NewLine+ el;
+            _serial.Close();
         }
         /// <summary>
         /// Opens its own port on each click at 115200 8N1 and writes 1, 2, 3 to registers 50-52 of

@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Reflection;
 using System.Windows.Forms;
 using ModBusTest;
 using Xunit;
@@ -53,6 +54,8 @@ namespace ModbusTest.Tests
             string console = form.Find<TextBox>("txtConsole").Text;
             Assert.Contains("Azimuth:778", console);
             Assert.Contains("Elevation:58", console);
+            var serial = (SerialPort)typeof(frmTest1).GetField("_serial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.False(serial.IsOpen);
         }
     }
 }
