@@ -20,8 +20,7 @@ namespace ModbusTest
         /// <returns></returns>
         public static ushort crc_16(byte[] data)
         {
-            // The register starts at 0xFFFF. An empty input skips the loop and returns 0, so an
-            // empty frame looks the same as a valid one.
+            // The register starts at 0xFFFF. An empty input skips the loop and keeps it.
             ushort CRC = 0xffff;
             int len = data.Length;
 
@@ -49,7 +48,7 @@ namespace ModbusTest
 
             else
             {
-                CRC = 0;
+                CRC = 0xffff;
             }
 
             // Splitting the value into hi and lo and joining them in the same order gives back the
@@ -76,7 +75,7 @@ namespace ModbusTest
                 ushort crc = crc_16(arrB);
 
                 // Running the CRC over a frame that ends with its own CRC, low byte first, gives
-                // 0. An empty list also gives 0, so it passes too.
+                // 0. An empty list gives 0xFFFF and fails.
                 if (crc == 0)
                 {
                     return true;
@@ -126,7 +125,7 @@ namespace ModbusTest
 
             else
             {
-                CRC = 0;
+                CRC = 0xffff;
             }
 
             //高低位换下      

@@ -1226,10 +1226,8 @@ namespace ModbusTest
                                         toWrite = CommonClass.StrToHexByte(LsSearch[0]);
                                         SerialPortPlcControl.Write(toWrite, 0, toWrite.Length);//将字节数组写入到IO端口
                                         SendCount = 1;
-                                        // The result of this nested call is dropped. Because flag
-                                        // stays false, this outer call returns an empty list even
-                                        // though the nested call read a reply.
-                                        WriteAndReadPlcCom(strToWrite);
+                                        // The nested call's reply is this call's reply.
+                                        return WriteAndReadPlcCom(strToWrite);
                                     }
                                     else
                                     {
@@ -1477,7 +1475,7 @@ namespace ModbusTest
                                         Application.DoEvents();
                                     }
                                 }
-                                if (receivedData[0] == 0x68)//头字符在第一位
+                                if (receivedData.Count > 0 && receivedData[0] == 0x68)//头字符在第一位
                                 {
                                     // The frame is accepted only when the last byte received so
                                     // far is 0x16 and CheckClass.CheckSumBytes accepts it. Until

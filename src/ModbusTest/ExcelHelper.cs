@@ -54,9 +54,7 @@ namespace ModbusTest
                         string strExtension = dialog.FileName.Substring(dialog.FileName.LastIndexOf('.'));
 
                         string strConn; //连接字符串
-                        // The comparison is case-sensitive, so ".XLSX" falls through to the Jet
-                        // 4.0 provider used for .xls files.
-                        switch (strExtension)
+                        switch (strExtension.ToLower())
                         {
                             case ".xls":
                                 // HDR=Yes takes the first row as column names. IMEX=1 reads
@@ -74,12 +72,12 @@ namespace ModbusTest
                         // If the sheet lookup fails it returns an empty list, and [0] throws. The
                         // catch shows that error.
                         string sql1 = "SELECT  * FROM [" + GetExcelFirstTableName(dialog.FileName, strConn)[0] + "]  ";
-                        // This connection is never closed or disposed here, so the file stays open
-                        // until the object is collected.
-                        OleDbConnection conn = new OleDbConnection(strConn);
-                        conn.Open();
-                        OleDbDataAdapter odda = new OleDbDataAdapter(sql1, conn);
-                        odda.Fill(ds);
+                        using (OleDbConnection conn = new OleDbConnection(strConn))
+                        {
+                            conn.Open();
+                            OleDbDataAdapter odda = new OleDbDataAdapter(sql1, conn);
+                            odda.Fill(ds);
+                        }
                         #endregion
 
                         #endregion
@@ -150,7 +148,7 @@ namespace ModbusTest
                         string strExtension = dialog.FileName.Substring(dialog.FileName.LastIndexOf('.'));
 
                         string strConn; //连接字符串
-                        switch (strExtension)
+                        switch (strExtension.ToLower())
                         {
                             case ".xls":
                                 strConn = @"Provider=Microsoft.Jet.OLEDB.4.0;data source=" + dialog.FileName + "; Extended Properties='Excel 8.0;HDR=Yes;IMEX=1'"; //Office 03
@@ -172,15 +170,17 @@ namespace ModbusTest
                             commandS.Add("SELECT  * FROM [" + tableName + "]");
                         }
 
-                        OleDbConnection conn = new OleDbConnection(strConn);
-                        conn.Open();
-                        foreach (object command in commandS)
+                        using (OleDbConnection conn = new OleDbConnection(strConn))
                         {
-                            OleDbDataAdapter adapter = new OleDbDataAdapter(command.ToString(), conn);
-                            // Fill with no table name writes every query into the same default
-                            // table. Sheets with matching columns are appended, and differing
-                            // columns are merged into that one table.
-                            adapter.Fill(ds);
+                            conn.Open();
+                            foreach (object command in commandS)
+                            {
+                                OleDbDataAdapter adapter = new OleDbDataAdapter(command.ToString(), conn);
+                                // Fill with no table name writes every query into the same default
+                                // table. Sheets with matching columns are appended, and differing
+                                // columns are merged into that one table.
+                                adapter.Fill(ds);
+                            }
                         }
                         #endregion
 
@@ -250,7 +250,7 @@ namespace ModbusTest
                         string strExtension = dialog.FileName.Substring(dialog.FileName.LastIndexOf('.'));
 
                         string strConn; //连接字符串
-                        switch (strExtension)
+                        switch (strExtension.ToLower())
                         {
                             case ".xls":
                                 strConn = @"Provider=Microsoft.Jet.OLEDB.4.0;data source=" + dialog.FileName + "; Extended Properties='Excel 8.0;HDR=Yes;IMEX=1'"; //Office 03
@@ -270,15 +270,17 @@ namespace ModbusTest
                             commandS.Add("SELECT  * FROM [" + tableName + "]");
                         }
 
-                        OleDbConnection conn = new OleDbConnection(strConn);
-                        conn.Open();
                         int i;
-                        for (i = 0; i < commandS.Count; i++)
+                        using (OleDbConnection conn = new OleDbConnection(strConn))
                         {
-                            OleDbDataAdapter odda = new OleDbDataAdapter(commandS[i].ToString(), conn);
-                            // Each sheet gets its own table named Table0, Table1 and so on in
-                            // schema order, so sheets with different layouts stay separate.
-                            odda.Fill(ds, "Table" + i);
+                            conn.Open();
+                            for (i = 0; i < commandS.Count; i++)
+                            {
+                                OleDbDataAdapter odda = new OleDbDataAdapter(commandS[i].ToString(), conn);
+                                // Each sheet gets its own table named Table0, Table1 and so on in
+                                // schema order, so sheets with different layouts stay separate.
+                                odda.Fill(ds, "Table" + i);
+                            }
                         }
                         #endregion
 

@@ -755,7 +755,7 @@ namespace ModbusTest
             // 
             this.txt_Length10.Location = new System.Drawing.Point(553, 246);
             this.txt_Length10.Maximum = new decimal(new int[] {
-            65536,
+            65535,
             0,
             0,
             0});
@@ -821,7 +821,7 @@ namespace ModbusTest
             // 
             this.txt_Start10.Location = new System.Drawing.Point(553, 184);
             this.txt_Start10.Maximum = new decimal(new int[] {
-            65536,
+            65535,
             0,
             0,
             0});

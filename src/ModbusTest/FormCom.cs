@@ -1062,7 +1062,7 @@ namespace ModbusTest
             lbl_Message.Text = (s.Length == 0) ? "NG" : "OK"; ;
             lbl_Message.ForeColor = (s.Length == 0) ? Color.Red : Color.Green;
 
-            if (s.Length > 0)
+            if (s.Length >= 42)
             {
                 //接收区填充    
                 //6820-10106476-表地址：76102001-10147-28 34 01 01-E3 48 1F-16

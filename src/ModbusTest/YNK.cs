@@ -256,9 +256,14 @@ namespace ModBusTest
 
             Status status = new Status();
 
-            // A short reply shows a message box and returns a Status with these fields left at
-            // their defaults.
-            if (regs.Length > 16)
+            // A failed read returns a Status with Error set; a short reply shows a message box and
+            // returns a Status with these fields left at their defaults.
+            if (regs == null)
+            {
+                status.Error = true;
+                status.ErrorMessage = "regs start 200, count:17 null";
+            }
+            else if (regs.Length > 16)
             {
                 status.AzEncoderTargetPosition=_modbusHelper.ToInt32(new ushort[] { regs[0], regs[1] });
                 status.ElEncoderTargetPosition = _modbusHelper.ToInt32(new ushort[] { regs[2], regs[3] });
@@ -290,6 +295,13 @@ namespace ModBusTest
             var regs = _modbusHelper.ReadRegisters(startAddress, 35);
 
             Status status = new Status();
+
+            if (regs == null)
+            {
+                status.Error = true;
+                status.ErrorMessage = "regs start 300, count:35 null";
+                return status;
+            }
 
             status.CalAzReferenceResolverCount = _modbusHelper.ToInt32(new ushort[] { regs[0], regs[1] });
             status.CalElReferenceResolverCount = _modbusHelper.ToInt32(new ushort[] { regs[2], regs[3] });

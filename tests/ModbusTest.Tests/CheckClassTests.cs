@@ -14,7 +14,7 @@ namespace ModbusTest.Tests
             Assert.Equal(0xCDC5, CheckClass.crc_16(new byte[] { 0x01, 0x03, 0x00, 0x00, 0x00, 0x0A }));
             Assert.Equal("c5cd", CheckClass.crc_16("01030000000A"));
             Assert.Equal("c5cd", CheckClass.crc_16("01030000000a"));
-            Assert.Equal(0, CheckClass.crc_16(new byte[0]));
+            Assert.Equal(0xFFFF, CheckClass.crc_16(new byte[0]));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace ModbusTest.Tests
@@ -45,6 +46,15 @@ namespace ModbusTest.Tests
                 Assert.Equal(reply, CommonClass.WriteAndReadMbusCom("6820AAAAAAAAAAAAAA2603010000"));
                 Assert.Equal(Bytes("FEFEFE6820AAAAAAAAAAAAAA26030100005816"), request.Result);
 
+                // Four bytes with no 68 in one poll and the frame in a later one: the same try
+                // still takes it.
+                line.Answer(19, 0xFE, 0xFE, 0xFE, 0xFE).ContinueWith(noise =>
+                {
+                    Thread.Sleep(100);
+                    line.Answer(0, Bytes(reply)).Wait();
+                });
+                Assert.Equal(reply, CommonClass.WriteAndReadMbusCom("6820AAAAAAAAAAAAAA2603010000"));
+
                 // A reply whose sum is wrong is never taken: three tries, then nothing.
                 line.Answer(19, Bytes(reply.Replace("2D16", "2E16")));
                 Assert.Equal("", CommonClass.WriteAndReadMbusCom("6820AAAAAAAAAAAAAA2603010000"));
@@ -71,10 +81,9 @@ namespace ModbusTest.Tests
                 CommonClass.SendCount = 0;
                 try
                 {
-                    // Another command first sends LsSearch[0], then itself; the outer call gives
-                    // nothing back.
+                    // Another command first sends LsSearch[0], then itself, and gives its reply.
                     var request = line.Answer(4, 0xE5);
-                    Assert.Empty(CommonClass.WriteAndReadPlcCom("BB02"));
+                    Assert.Equal(new byte[] { 0xE5 }, CommonClass.WriteAndReadPlcCom("BB02"));
                     Assert.Equal(Bytes("AA01BB02"), request.Result);
 
                     request = line.Answer(2, 0xE5);

@@ -185,6 +185,23 @@ namespace ModbusTest.Tests
         }
 
         [Fact]
+        public void MbusAddressReadTakesAShortReplyWithoutAnAddress()
+        {
+            line = new Line(Port);
+            Start();
+            form.Find<TabControl>("tabControl1").SelectedIndex = 2;
+            form.Find<ComboBox>("cB_PortName").SelectedItem = Port;
+            form.Press("btn_Ok");
+            // A whole frame with its sum, but no data to hold an address.
+            line.Answer(19, CheckClass.HexString2Bytes(CheckClass.GetCheckSumCode("6820AAAAAAAAAAAAAAA600") + "16"));
+
+            form.Press("btn_AddressRead");
+
+            Assert.Equal("OK", form.Find<Label>("lbl_Message").Text);
+            Assert.Equal("", form.Find<TextBox>("txt_MbusAddress").Text);
+        }
+
+        [Fact]
         public void MbusReadsTheAddressAndSendsToIt()
         {
             line = new Line(Port).WithDevice("35 2", "mbus 11223312345678");

@@ -60,6 +60,11 @@ namespace ModbusTest.Tests
                 Assert.Equal(9, limits.CalAzReferenceResolverCount);
                 Assert.Equal(100000, limits.ElDownHardwareLimit);
                 Assert.Equal(0, limits.Command);
+
+                // Once the controller answers to another slave address, both reads fail and say so.
+                new ModBusHelper(port).WriteToAddres0(35, 2);
+                Assert.True(ynk.GetStatus1().Error);
+                Assert.True(ynk.GetStatus2().Error);
             });
         }
 
